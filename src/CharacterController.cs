@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// This only holds the rotator reference and has no behaviour.
+/// </summary>
+public class CharacterController : MonoBehaviour
+{
+
+    public GameObject rotator;
+
+}
