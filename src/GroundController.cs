@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class GroundController : MonoBehaviour
+{
+    // Rises during the level-completed finale.
+    public GameObject gradient;
+}
