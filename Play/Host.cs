@@ -147,7 +147,7 @@ public static class Host
                 if (buttons.TryGetValue(rest, out GameObject button) && button.activeInHierarchy) Player.Press(button);
                 else Console.WriteLine("no button shown: " + rest);
                 break;
-            case "key": Input.SetKey(KeyCode.Escape); break;
+            case "key": Input.SetKey(Enum.Parse<KeyCode>(rest, true)); break;
             case "wait": frames = (int)(float.Parse(rest) * 60); break;
             case "show": Show(); return;
             case null: return;

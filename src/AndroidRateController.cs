@@ -13,7 +13,6 @@ public class AndroidRateController : MonoBehaviour
     }
 
     public void animate(){
-        selectedStars = 0;
         popup.transform.localScale = Vector3.zero;
         popup.transform.DOScale(Vector3.one, 0.5f).SetEase(Ease.OutElastic, 1, 0.65f);
     }
