@@ -3,7 +3,7 @@ using UnityEngine;
 public class PainterController : MonoBehaviour
 {
     public Var.CHARACTER_TYPE charType;
-    public Var.WALL_PAINT paintType = Var.WALL_PAINT.YEALLOW;
+    public Var.WALL_PAINT paintType;
 
     public void prepare(Var.CHARACTER_TYPE type){
         charType = type;
