@@ -18,9 +18,8 @@ public class ButtonScale : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
 
     public void OnPointerDown(PointerEventData eventData)
     {
-        // The scale is captured from this object, not from the content sprite. On release the
-        // content sprite is set to it.
-        start_scale = this.transform.localScale;
+        // The content sprite's scale is kept, and given back to it on release.
+        start_scale = getContentSprite().transform.localScale;
 
         // The shrink happens only while the Button is enabled, but release restores the scale
         // regardless.

@@ -525,7 +525,7 @@ public class GameplayController : MonoBehaviour {
 
         // Get random 'delta' wall from list
         c = 0;
-        rand = UnityEngine.Random.Range(0, dwalls.Count - 1 - 4);
+        rand = UnityEngine.Random.Range(0, dwalls.Count);
 
         foreach (GameObject dwall in dwalls)
         {
@@ -538,7 +538,7 @@ public class GameplayController : MonoBehaviour {
         }
 
         c = 0;
-        rand = UnityEngine.Random.Range(0, ewalls.Count - 1 - 4);
+        rand = UnityEngine.Random.Range(0, ewalls.Count);
         foreach (GameObject ewall in ewalls)
         {
             if (c == rand)
@@ -551,7 +551,7 @@ public class GameplayController : MonoBehaviour {
 
         // Get random 'filled-delta' wall from list
         c = 0;
-        rand = UnityEngine.Random.Range(0, fdwalls.Count - 1 - 4);
+        rand = UnityEngine.Random.Range(0, fdwalls.Count);
         foreach (GameObject fdwall in fdwalls)
         {
             if (c == rand)
@@ -564,7 +564,7 @@ public class GameplayController : MonoBehaviour {
 
         // Same for filled echo
         c = 0;
-        rand = UnityEngine.Random.Range(0, fewalls.Count - 1 - 4);
+        rand = UnityEngine.Random.Range(0, fewalls.Count);
         foreach (GameObject fewall in fewalls)
         {
             if (c == rand)

@@ -59,6 +59,11 @@ public class GameplayTests
 
         Host.Start("GameplayScene");
         Assert.Equal(walls, Walls());
+
+        // Every wall of a folder can be drawn, the lone wall of a small folder too.
+        string[] drawn = Enumerable.Range(0, 40).SelectMany(i => { World.Fresh(12); Host.Start("GameplayScene"); return Walls(); }).ToArray();
+        Assert.All(drawn, path => Assert.NotNull(Resources.Load(path)));
+        Assert.True(drawn.Where(path => path.StartsWith("Walls/4x5/") && !path.Contains("filled")).Distinct().Count() > 2);
     }
 
     [Fact]

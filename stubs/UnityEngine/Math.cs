@@ -113,8 +113,8 @@ namespace UnityEngine
     {
         static readonly System.Random random = new System.Random();
 
-        // The maximum is left out; a maximum not above the minimum gives the minimum.
-        public static int Range(int min, int max) => max <= min ? min : random.Next(min, max);
+        // The maximum is left out; equal bounds give the minimum, a maximum below the minimum swaps the two.
+        public static int Range(int min, int max) => max == min ? min : random.Next(System.Math.Min(min, max), System.Math.Max(min, max));
         public static float Range(float min, float max) => min + (float)random.NextDouble() * (max - min);
     }
 }
