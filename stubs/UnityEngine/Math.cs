@@ -114,7 +114,7 @@ namespace UnityEngine
         static readonly System.Random random = new System.Random();
 
         // The maximum is left out; equal bounds give the minimum, a maximum below the minimum swaps the two.
-        public static int Range(int min, int max) => max == min ? min : random.Next(System.Math.Min(min, max), System.Math.Max(min, max));
+        public static int Range(int min, int max) => max == min ? min : random.Next(Math.Min(min, max), Math.Max(min, max));
         public static float Range(float min, float max) => min + (float)random.NextDouble() * (max - min);
     }
 }
