@@ -52,13 +52,13 @@ public class BoardController : MonoBehaviour
 
         for (int i=0;i < tiles_count; i++){
 
-            GameObject tile_object = (GameObject)Object.Instantiate(tilePrefab, tilesParent.transform);
+            GameObject tile_object = Object.Instantiate(tilePrefab, tilesParent.transform);
             TileController tile = tile_object.GetComponent<TileController>();
             tiles.Add(tile);
 
             // Rows fill along x, then z steps up. Each tile sits at its cell centre just above the
             // board, so tile (2,3) lands at (2.5, 3.5).
-            tile_object.transform.localPosition = new Vector3(0.5f + (float)x, 0.005f, 0.5f + (float)y);
+            tile_object.transform.localPosition = new Vector3(0.5f + x, 0.005f, 0.5f + y);
             tile.x_pos = x;
             tile.z_pos = y;
 
@@ -84,7 +84,7 @@ public class BoardController : MonoBehaviour
 
                 // Each marker covers size_x by size_y tiles from its local x,z corner. A marker at
                 // (2,3) of size 2 by 3 blocks x 2 to 3 and z 3 to 5.
-                Vector2 start = new Vector2(child.gameObject.transform.localPosition.x, child.gameObject.transform.localPosition.z );
+                Vector2 start = new Vector2(child.localPosition.x, child.localPosition.z );
                 Vector2 size = new Vector2(info.size_x - 1, info.size_y - 1);
 
                 Vector2 pointsToCheck = start;
@@ -131,7 +131,7 @@ public class BoardController : MonoBehaviour
             // Only the first start tile found gets a painter, and the return ends prepare there.
             // The painter spawns inactive.
             if (tile.isPainterStartTile){
-                GameObject p_object = (GameObject)Object.Instantiate(painterPrefab, tilesParent.transform);
+                GameObject p_object = Object.Instantiate(painterPrefab, tilesParent.transform);
                 painter = p_object.GetComponent<TileController>();
                 painterController = painter.gameObject.GetComponent<PainterController>();
                 painterController.prepare(Var.getCurrentCharacterType());

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 
-public class ButtonScale : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, IEventSystemHandler
+public class ButtonScale : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
 {
 
     Vector3 start_scale = Vector3.zero;

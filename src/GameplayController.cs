@@ -125,7 +125,7 @@ public class GameplayController : MonoBehaviour {
         WallController w4 = wall4.GetComponent<WallController>();
 
         // Scale the house according to wall size
-        h.transform.localScale = new Vector3 ( w1.board.gameObject.transform.localScale.x, w1.board.gameObject.transform.localScale.z, w2.board.gameObject.transform.localScale.x);
+        h.transform.localScale = new Vector3 ( w1.board.transform.localScale.x, w1.board.transform.localScale.z, w2.board.transform.localScale.x);
 
         house = h.GetComponent<HouseController>();
 
@@ -909,9 +909,9 @@ public class GameplayController : MonoBehaviour {
         {
             // A touch during the victory spin stops the auto-rotation and switches to manual swipe
             // rotation, starting from the current angle.
-            if (DG.Tweening.DOTween.IsTweening(TWEEN_ID_HOUSE_ROTATE))
+            if (DOTween.IsTweening(TWEEN_ID_HOUSE_ROTATE))
             {
-                DG.Tweening.DOTween.Kill(TWEEN_ID_HOUSE_ROTATE);
+                DOTween.Kill(TWEEN_ID_HOUSE_ROTATE);
 
                 rotation_now = cameraAncer.transform.eulerAngles.y;
                 canManualyRotateHouse = true;
@@ -1286,7 +1286,7 @@ public class GameplayController : MonoBehaviour {
         }
 
         // Any running zoom is killed first, so two zoom tweens never fight over the camera's Z.
-        DG.Tweening.DOTween.Kill(TWEEN_ID_CAMERA_STEP_BACK);
+        DOTween.Kill(TWEEN_ID_CAMERA_STEP_BACK);
 
         if (animated)
         {
@@ -1304,7 +1304,7 @@ public class GameplayController : MonoBehaviour {
         SoundSingleton.Instance.playSound("zoom_in");
         levelStarted = true;
 
-        ui_Menu.gameObject.GetComponent<UIMenu>().animateOnExit();
+        ui_Menu.GetComponent<UIMenu>().animateOnExit();
 
         WallController wall_ = house.walls[0];
         wall_.canPaint = true;
@@ -1334,7 +1334,7 @@ public class GameplayController : MonoBehaviour {
                 seq3.AppendInterval(1);
                 seq3.AppendCallback(() =>
                 {
-                    ui_Tutorial.gameObject.SetActive(true);
+                    ui_Tutorial.SetActive(true);
 
                     CanvasGroup cvg = ui_Tutorial.GetComponent<CanvasGroup>();
                     cvg.alpha = 0;
@@ -1379,7 +1379,7 @@ public class GameplayController : MonoBehaviour {
         // level. With biggestWallSize.x = 8, that is 20.
         zoom += (5F * diff);
 
-        ui_LevelCompleted.gameObject.SetActive(true);
+        ui_LevelCompleted.SetActive(true);
         ui_LevelCompleted.GetComponent<UILevelCompleted>().animate();
 
         cam.transform.DOLocalMove(new Vector3(cam.transform.localPosition.x, 17.25F, cam.transform.localPosition.z - zoom), 3F).SetEase(Ease.InOutCubic, 2.3f, 1);
