@@ -169,8 +169,6 @@ public class BoardController : MonoBehaviour
         int x_to_check = painter.x_pos;
         int z_to_check = painter.z_pos;
 
-        TileController tileToCompare = null;
-
         int findedTiles = 0;
 
         float degree_val = 0.0f;
@@ -211,7 +209,7 @@ public class BoardController : MonoBehaviour
                 
             if (tile != null){
                 if (!tile.isUsed) {
-                    tileToCompare = tile;
+                    lastTileToMove = tile;
 
                     tilesToPaint.Add(tile);
                 } else {
@@ -226,11 +224,6 @@ public class BoardController : MonoBehaviour
 
 
         // The painter stops on the last free tile reached. If there is none, the move fails.
-        if (tileToCompare != null) {
-            lastTileToMove = tileToCompare;
-        } 
-         
-        
         if (lastTileToMove != null) {
 
             
