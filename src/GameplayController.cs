@@ -481,106 +481,106 @@ public class GameplayController : MonoBehaviour {
         filled2 = "Walls/" + filled2;
 
         // Find walls, based on parameters (paths)
-        UnityEngine.Object[] deltawalls = Resources.LoadAll(path1, typeof(GameObject));
-        UnityEngine.Object[] echowalls = Resources.LoadAll(path2, typeof(GameObject));
+        UnityEngine.Object[] foundWalls1 = Resources.LoadAll(path1, typeof(GameObject));
+        UnityEngine.Object[] foundWalls2 = Resources.LoadAll(path2, typeof(GameObject));
 
-        UnityEngine.Object[] filledDeltaWalls = Resources.LoadAll(filled1, typeof(GameObject));
-        UnityEngine.Object[] filledEchoWalls = Resources.LoadAll(filled2, typeof(GameObject));
+        UnityEngine.Object[] foundFilledWalls1 = Resources.LoadAll(filled1, typeof(GameObject));
+        UnityEngine.Object[] foundFilledWalls2 = Resources.LoadAll(filled2, typeof(GameObject));
 
         // Make lists of founded walls
-        List<UnityEngine.Object> dwalls = new List<UnityEngine.Object>();
-        List<UnityEngine.Object> ewalls = new List<UnityEngine.Object>();
-        List<UnityEngine.Object> fdwalls = new List<UnityEngine.Object>();
-        List<UnityEngine.Object> fewalls = new List<UnityEngine.Object>();
+        List<UnityEngine.Object> walls1 = new List<UnityEngine.Object>();
+        List<UnityEngine.Object> walls2 = new List<UnityEngine.Object>();
+        List<UnityEngine.Object> filledWalls1 = new List<UnityEngine.Object>();
+        List<UnityEngine.Object> filledWalls2 = new List<UnityEngine.Object>();
 
-        foreach (UnityEngine.Object dwall in deltawalls)
+        foreach (UnityEngine.Object wall in foundWalls1)
         {
-            dwalls.Add(dwall);
+            walls1.Add(wall);
         }
 
-        foreach (UnityEngine.Object ewall in echowalls)
+        foreach (UnityEngine.Object wall in foundWalls2)
         {
-            ewalls.Add(ewall);
+            walls2.Add(wall);
         }
 
-        foreach (UnityEngine.Object fdwall in filledDeltaWalls)
+        foreach (UnityEngine.Object wall in foundFilledWalls1)
         {
-            fdwalls.Add(fdwall);
+            filledWalls1.Add(wall);
         }
 
-        foreach (UnityEngine.Object fewall in filledEchoWalls)
+        foreach (UnityEngine.Object wall in foundFilledWalls2)
         {
-            fewalls.Add(fewall);
+            filledWalls2.Add(wall);
         }
 
         // Holding names of random walls
-        String d = "";
-        String e = "";
-        String fd = "";
-        String fe = "";
+        String name1 = "";
+        String name2 = "";
+        String filledName1 = "";
+        String filledName2 = "";
 
         // Take some number between items to match random wall
         int c = 0;
         int rand = 0;
 
-        // Get random 'delta' wall from list
+        // Get a random wall from the first list
         c = 0;
-        rand = UnityEngine.Random.Range(0, dwalls.Count);
+        rand = UnityEngine.Random.Range(0, walls1.Count);
 
-        foreach (GameObject dwall in dwalls)
+        foreach (GameObject wall in walls1)
         {
             if (c == rand)
             {
-                d = dwall.name;
+                name1 = wall.name;
                 break;
             }
             c++;
         }
 
         c = 0;
-        rand = UnityEngine.Random.Range(0, ewalls.Count);
-        foreach (GameObject ewall in ewalls)
+        rand = UnityEngine.Random.Range(0, walls2.Count);
+        foreach (GameObject wall in walls2)
         {
             if (c == rand)
             {
-                e = ewall.name;
+                name2 = wall.name;
                 break;
             }
             c++;
         }
 
-        // Get random 'filled-delta' wall from list
+        // Get a random wall from the first filled list
         c = 0;
-        rand = UnityEngine.Random.Range(0, fdwalls.Count);
-        foreach (GameObject fdwall in fdwalls)
+        rand = UnityEngine.Random.Range(0, filledWalls1.Count);
+        foreach (GameObject wall in filledWalls1)
         {
             if (c == rand)
             {
-                fd = fdwall.name;
+                filledName1 = wall.name;
                 break;
             }
             c++;
         }
 
-        // Same for filled echo
+        // Same for the second filled list
         c = 0;
-        rand = UnityEngine.Random.Range(0, fewalls.Count);
-        foreach (GameObject fewall in fewalls)
+        rand = UnityEngine.Random.Range(0, filledWalls2.Count);
+        foreach (GameObject wall in filledWalls2)
         {
             if (c == rand)
             {
-                fe = fewall.name;
+                filledName2 = wall.name;
                 break;
             }
             c++;
         }
 
         // Get paths based on random file names
-        path1 += d;
-        path2 += e;
+        path1 += name1;
+        path2 += name2;
 
-        filled1 += fd;
-        filled2 += fe;
+        filled1 += filledName1;
+        filled2 += filledName2;
 
         return new String[] { path1, path2, filled1, filled2 };
     }
