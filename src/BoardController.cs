@@ -267,7 +267,7 @@ public class BoardController : MonoBehaviour
                     DOTween.Kill(2221113, false);
                     float sizeScale = 1.15f;
                     painter.transform.localScale = new Vector3(sizeScale, sizeScale, sizeScale);
-                    painter.transform.DOScale(new Vector3(1.0f, 1.0f, 1.0f), 0.40f)
+                    painter.transform.DOScale(Vector3.one, 0.40f)
                         .SetEase(Ease.OutElastic, 1, 0.25f)
                         .SetId(2221113);
 

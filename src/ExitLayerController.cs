@@ -14,9 +14,9 @@ public class ExitLayerController : MonoBehaviour {
 
 		// Earlier tweens are killed first so a running pop-in cannot fight the restart from zero.
 		popup.transform.DOKill (false);
-		popup.transform.localScale = new Vector3 (0, 0, 0);
+		popup.transform.localScale = Vector3.zero;
 
-		popup.transform.DOScale (new Vector3(1.0f, 1.0f, 1.0f), 0.5f)
+		popup.transform.DOScale (Vector3.one, 0.5f)
 			.SetEase(Ease.OutElastic, 1, 0.65f)
 			.SetId(222665);
 
