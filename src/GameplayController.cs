@@ -335,7 +335,7 @@ public class GameplayController : MonoBehaviour {
             String prevWall3 = PlayerPrefs.GetString("previous_wall_3");
             String prevWall4 = PlayerPrefs.GetString("previous_wall_4");
 
-            bool isSame = false;
+            bool isValidHouse = false;
 
             // generate new house with checking to not same
             // generate while houses are same
@@ -349,7 +349,7 @@ public class GameplayController : MonoBehaviour {
             // The loop only exits when the four walls differ from each other, none sits in the
             // same slot as last time, and none is banned by config. A wall pool too small to meet
             // all three rules keeps it generating.
-            while (isSame == false)
+            while (isValidHouse == false)
             {
 
                 walls = generateHouseWalls();
@@ -377,11 +377,11 @@ public class GameplayController : MonoBehaviour {
                 if (isBanned || prevWall1 == wall1 || prevWall2 == wall2 || prevWall3 == wall3 || prevWall4 == wall4 ||
                     wall1 == wall2 || wall1 == wall3 || wall1 == wall4 || wall2 == wall3 || wall2 == wall4 || wall3 == wall4)
                 {
-                    isSame = false;
+                    isValidHouse = false;
                 }
                 else
                 {
-                    isSame = true;
+                    isValidHouse = true;
                 }
             }
 
